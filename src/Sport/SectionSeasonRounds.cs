@@ -5,7 +5,6 @@ using Volo.Abp.Auditing;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.MultiTenancy;
 using System.Diagnostics.CodeAnalysis;
-using QuaviNia.XTime.Module.Domain.Shared;
 
 namespace QuaviNia.XTime.SportAnalyse.Sport
 {

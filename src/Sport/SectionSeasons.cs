@@ -7,7 +7,6 @@ using Volo.Abp.MultiTenancy;
 using System.Diagnostics.CodeAnalysis;
 using QuaviNia.XTime.Site.Exceptions;
 using QuaviNia.XTime.Enum;
-using QuaviNia.XTime.Module.Domain.Shared;
 
 namespace QuaviNia.XTime.SportAnalyse.Sport
 {

@@ -5,7 +5,6 @@ using Volo.Abp.Auditing;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.MultiTenancy;
 using QuaviNia.XTime.Enum;
-using QuaviNia.XTime.Module.Domain.Shared;
 using QuaviNia.XTime.SportAnalyse.Enum;
 
 namespace QuaviNia.XTime.SportAnalyse.Sport

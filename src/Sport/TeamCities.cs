@@ -6,8 +6,6 @@ using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Entities.Auditing;
 using Volo.Abp.MultiTenancy;
 using System.Diagnostics.CodeAnalysis;
-using QuaviNia.XTime.Module.Domain.Shared;
-using QuaviNia.XTime.Module.Domain;
 using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.Site.Exceptions;
 

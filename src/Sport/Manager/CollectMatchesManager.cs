@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp;
 using Volo.Abp.Domain.Services;
-using QuaviNia.XTime.Module.Domain.Shared;
 using QuaviNia.XTime.SportAnalyse.Sport;
 using Volo.Abp.Guids;
 using QuaviNia.XTime.Site.Exceptions;

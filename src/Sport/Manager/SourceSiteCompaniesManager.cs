@@ -9,7 +9,6 @@ using Volo.Abp.Domain.Services;
 using Volo.Abp.Uow;
 using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.SportAnalyse.Enum;
-using QuaviNia.XTime.Spider.Spider;
 using QuaviNia.XTime.Site.Exceptions;
 
 namespace QuaviNia.XTime.SportAnalyse.Sport.Manager

@@ -37,7 +37,7 @@ namespace QuaviNia.XTime.SportAnalyse.Sport.Manager
         /// <param name="status"></param>
         /// <param name="sort"></param>
         /// <returns></returns>
-        public async Task<SourceSites> CreateAsync(Guid channelId, string title, string code, string synopsis, string config, Enum.Status status, int sort)
+        public async Task<SourceSites> CreateAsync(Guid channelId, string title, string code, string synopsis, string config, QuaviNia.XTime.Enum.Status status, int sort)
         {
             // Channel and code start as placeholders because both need repository lookups, done by
             // the two calls below.
@@ -64,7 +64,7 @@ namespace QuaviNia.XTime.SportAnalyse.Sport.Manager
         /// <param name="status"></param>
         /// <param name="sort"></param>
         /// <returns></returns>
-        public async Task<SourceSites> UpdateAsync([NotNull] SourceSites sourceSites, string title, string code, string synopsis, string config, Enum.Status status, int sort)
+        public async Task<SourceSites> UpdateAsync([NotNull] SourceSites sourceSites, string title, string code, string synopsis, string config, QuaviNia.XTime.Enum.Status status, int sort)
         {
             Check.NotNull(sourceSites, nameof(sourceSites));
 

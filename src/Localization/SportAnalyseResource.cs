@@ -1,0 +1,9 @@
+namespace QuaviNia.XTime.SportAnalyse.Localization
+{
+    /// <summary>
+    /// The module's localization resource.
+    /// </summary>
+    public class SportAnalyseResource
+    {
+    }
+}
