@@ -57,8 +57,8 @@ namespace QuaviNia.XTime.SportAnalyse.Sport.Manager
                 synopsis,
                 status,
                 isHot,
-                sort,
                 level,
+                sort,
                 isCollect,
                 color
             );
