@@ -19,13 +19,6 @@ namespace QuaviNia.XTime.SportAnalyse
             return new VipCardConfigPromotion { Code = code, Price = price, Sort = sort, LimitBuyCount = limitBuyCount, StartDate = DateTime.Now.AddDays(startDays), EndDate = DateTime.Now.AddDays(startDays + 2) };
         }
 
-        private async Task<Orders> BuyAsync(Guid cardId, Guid channelId, Guid userId, int count = 1)
-        {
-            var order = await Manager.CreateAsync(channelId, OrderCategory.VipCard, cardId, null, count, 0, userId, "invite");
-            order.CreatorId = userId;
-            return await InsertAsync<IOrdersRepository, Orders>(order);
-        }
-
         [Fact]
         public async Task CreateAsync_prices_a_vip_card_order_for_the_channel_of_the_order()
         {
@@ -60,11 +53,11 @@ namespace QuaviNia.XTime.SportAnalyse
         public async Task CreateAsync_rejects_a_card_whose_orders_reach_its_limit()
         {
             var card = await AddVipCardAsync(limitBuyCount: 3);
-            await BuyAsync(card.Id, card.ChannelId, Guid.NewGuid(), 2);
+            await BuyVipCardAsync(card, Guid.NewGuid(), 2);
 
-            await BuyAsync(card.Id, card.ChannelId, Guid.NewGuid());
+            await BuyVipCardAsync(card, Guid.NewGuid());
 
-            await Assert.ThrowsAsync<OrderBuyLimitErrorException>(() => BuyAsync(card.Id, card.ChannelId, Guid.NewGuid()));
+            await Assert.ThrowsAsync<OrderBuyLimitErrorException>(() => BuyVipCardAsync(card, Guid.NewGuid()));
         }
 
         [Fact]
@@ -74,9 +67,9 @@ namespace QuaviNia.XTime.SportAnalyse
             var card = await AddVipCardAsync(config);
             var user = Guid.NewGuid();
 
-            var first = await BuyAsync(card.Id, card.ChannelId, user, 2);
-            var second = await BuyAsync(card.Id, card.ChannelId, user);
-            var otherUser = await BuyAsync(card.Id, card.ChannelId, Guid.NewGuid());
+            var first = await BuyVipCardAsync(card, user, 2);
+            var second = await BuyVipCardAsync(card, user);
+            var otherUser = await BuyVipCardAsync(card, Guid.NewGuid());
 
             Assert.Equal(("A", 200m, 160m, 40m), (first.PromotionCode, first.TotalAmount, first.TotalPayMoney, first.PromotionMoney));
             Assert.Equal(("B", 100m, 90m, 10m), (second.PromotionCode, second.TotalAmount, second.TotalPayMoney, second.PromotionMoney));
@@ -88,12 +81,12 @@ namespace QuaviNia.XTime.SportAnalyse
         {
             var card = await AddVipCardAsync(new VipCardConfig { Promotions = [Promotion("A", 80, 1, 1)] });
             var user = Guid.NewGuid();
-            var cancelled = await BuyAsync(card.Id, card.ChannelId, user);
+            var cancelled = await BuyVipCardAsync(card, user);
             await Manager.ChangeStatus(cancelled, OrderStatus.Cancel);
             await GetRequiredService<EntityFrameworkCore.SportAnalyseDbContext>().SaveChangesAsync();
 
-            var order = await BuyAsync(card.Id, card.ChannelId, user);
-            var fullPrice = await BuyAsync(card.Id, card.ChannelId, user);
+            var order = await BuyVipCardAsync(card, user);
+            var fullPrice = await BuyVipCardAsync(card, user);
 
             Assert.Equal(("A", 80m), (order.PromotionCode, order.TotalPayMoney));
             Assert.Equal((100m, 0m), (fullPrice.TotalPayMoney, fullPrice.PromotionMoney));
@@ -107,7 +100,7 @@ namespace QuaviNia.XTime.SportAnalyse
             var distribution = new VipCardConfigDistribution { IsDistribution = true, StartDate = DateTime.Now.AddDays(startDays), EndDate = DateTime.Now.AddDays(2) };
             var card = await AddVipCardAsync(new VipCardConfig { Distribution = distribution });
 
-            var order = await BuyAsync(card.Id, card.ChannelId, Guid.NewGuid());
+            var order = await BuyVipCardAsync(card, Guid.NewGuid());
 
             Assert.Equal(expected, order.DistributionStatus);
         }

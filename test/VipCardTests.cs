@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.Site.Exceptions;
 using QuaviNia.XTime.SportAnalyse.Enum;
-using QuaviNia.XTime.SportAnalyse.Order;
-using QuaviNia.XTime.SportAnalyse.Order.Manager;
 using QuaviNia.XTime.SportAnalyse.VipCard;
 using QuaviNia.XTime.SportAnalyse.VipCard.Config;
 using QuaviNia.XTime.SportAnalyse.VipCard.Manager;
@@ -19,13 +17,6 @@ namespace QuaviNia.XTime.SportAnalyse
         private Task<VipCards> CreateCardAsync(Guid groupId, string code, string title = "月卡", decimal price = 100m)
         {
             return Manager.CreateAsync(null, groupId, title, code, "ico", "synopsis", false, "#fff", "bg", 120m, price, null, 1, 1, VipCardCategory.DefaultValue, Status.Nomarl, 0);
-        }
-
-        private async Task<Orders> PaidOrderAsync(VipCards card, Guid userId)
-        {
-            var order = await GetRequiredService<OrdersManager>().CreateAsync(card.ChannelId, OrderCategory.VipCard, card.Id, null, 1, 0, userId, "");
-            order.CreatorId = userId;
-            return await InsertAsync<IOrdersRepository, Orders>(order);
         }
 
         private static VipCardConfig Lasting(VipCardValidityPeriodType type, int value)
@@ -65,7 +56,7 @@ namespace QuaviNia.XTime.SportAnalyse
         {
             var card = await AddVipCardAsync(Lasting(VipCardValidityPeriodType.Month, 1));
             var user = Guid.NewGuid();
-            var order = await PaidOrderAsync(card, user);
+            var order = await BuyVipCardAsync(card, user);
 
             var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(order);
             await InsertAsync<IUserVipCardsRepository, UserVipCards>(term);
@@ -83,7 +74,7 @@ namespace QuaviNia.XTime.SportAnalyse
         {
             var card = await AddVipCardAsync(Lasting(type, value));
 
-            var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(await PaidOrderAsync(card, Guid.NewGuid()));
+            var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(await BuyVipCardAsync(card, Guid.NewGuid()));
 
             Assert.InRange((term.EndDate - term.StartDate).TotalDays, minDays, maxDays);
         }
@@ -101,7 +92,7 @@ namespace QuaviNia.XTime.SportAnalyse
             await InsertAsync<IUserVipCardsRepository, UserVipCards>(new UserVipCards(Guid.NewGuid(), null, Guid.NewGuid(), user, otherGroup.Id, DateTime.Now, DateTime.Now.AddDays(30)));
             await InsertAsync<IUserVipCardsRepository, UserVipCards>(new UserVipCards(Guid.NewGuid(), null, Guid.NewGuid(), Guid.NewGuid(), sameGroup.Id, DateTime.Now, DateTime.Now.AddDays(60)));
 
-            var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(await PaidOrderAsync(card, user));
+            var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(await BuyVipCardAsync(card, user));
 
             Assert.Equal((ends, ends.AddDays(1)), (term.StartDate, term.EndDate));
         }
@@ -112,7 +103,7 @@ namespace QuaviNia.XTime.SportAnalyse
             var config = Lasting(VipCardValidityPeriodType.Year, 1);
             config.Promotions = [new VipCardConfigPromotion { Code = "Spring", Price = 80, StartDate = DateTime.Now.AddDays(-1), EndDate = DateTime.Now.AddDays(1), ValidityPeriodType = VipCardValidityPeriodType.Week, ValidityPeriodValue = 1 }];
             var card = await AddVipCardAsync(config);
-            var order = await PaidOrderAsync(card, Guid.NewGuid());
+            var order = await BuyVipCardAsync(card, Guid.NewGuid());
             order.PromotionCode = "SPRING";
 
             var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(order);

@@ -12,12 +12,6 @@ namespace Volo.Abp.Data
     /// </summary>
     public class DataSeedContext
     {
-        public Guid? TenantId { get; }
-
-        public DataSeedContext(Guid? tenantId = null)
-        {
-            TenantId = tenantId;
-        }
     }
 
     /// <summary>

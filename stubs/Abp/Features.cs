@@ -162,7 +162,6 @@ namespace Volo.Abp.Validation.StringValues
     /// </summary>
     public interface IStringValueType
     {
-        string Name { get; }
     }
 
     /// <summary>
@@ -170,7 +169,6 @@ namespace Volo.Abp.Validation.StringValues
     /// </summary>
     public class ToggleStringValueType : IStringValueType
     {
-        public string Name => "ToggleStringValueType";
     }
 }
 
