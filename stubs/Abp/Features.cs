@@ -110,12 +110,6 @@ namespace Volo.Abp.Features
             return _groups.GetValueOrDefault(name);
         }
 
-        public FeatureGroupDefinition GetGroup(string name)
-        {
-            _ = _defined.Value;
-            return GetGroupOrNull(name);
-        }
-
         public FeatureDefinition GetOrNull(string name)
         {
             _ = _defined.Value;
