@@ -4,6 +4,8 @@ using Microsoft.EntityFrameworkCore;
 using QuaviNia.XTime.Module.Enum.Module.Modules;
 using QuaviNia.XTime.Module.Module;
 using QuaviNia.XTime.SportAnalyse.EntityFrameworkCore;
+using QuaviNia.XTime.SportAnalyse.Enum;
+using QuaviNia.XTime.SportAnalyse.Order;
 using QuaviNia.XTime.SportAnalyse.Order.Manager;
 using QuaviNia.XTime.SportAnalyse.Settings;
 using QuaviNia.XTime.SportAnalyse.Sport.Manager;
@@ -67,9 +69,12 @@ namespace QuaviNia.XTime.SportAnalyse
         }
 
         [Fact]
-        public void Storage_names_the_tables_with_the_prefix()
+        public void Storage_names_the_tables_with_the_prefix_and_keeps_payment_amounts_exact()
         {
             var dbContext = GetRequiredService<SportAnalyseDbContext>();
+            dbContext.OrderPayments.Add(new OrderPayments(System.Guid.NewGuid(), null, System.Guid.NewGuid(), System.Guid.NewGuid(), System.Guid.NewGuid(), "T1", 123456.78m, PaymentStatus.DefaultValue, System.DateTime.Now));
+            dbContext.SaveChanges();
+            Assert.Equal(123456.78m, dbContext.OrderPayments.AsNoTracking().Single().Amount);
 
             var tables = dbContext.Database.SqlQueryRaw<string>("SELECT name AS Value FROM sqlite_master WHERE type = 'table'").ToList();
 

@@ -55,6 +55,7 @@ namespace QuaviNia.XTime.SportAnalyse
             var card = await AddVipCardAsync(limitBuyCount: 3);
             await BuyVipCardAsync(card, Guid.NewGuid(), 2);
 
+            await Assert.ThrowsAsync<OrderBuyLimitErrorException>(() => BuyVipCardAsync(card, Guid.NewGuid(), 2));
             await BuyVipCardAsync(card, Guid.NewGuid());
 
             await Assert.ThrowsAsync<OrderBuyLimitErrorException>(() => BuyVipCardAsync(card, Guid.NewGuid()));

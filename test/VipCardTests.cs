@@ -109,6 +109,9 @@ namespace QuaviNia.XTime.SportAnalyse
             var term = await GetRequiredService<UserVipCardsManager>().CreateAsync(order);
 
             Assert.Equal(term.StartDate.AddDays(7), term.EndDate);
+            order.PromotionCode = "Autumn";
+            term = await GetRequiredService<UserVipCardsManager>().CreateAsync(order);
+            Assert.Equal(term.StartDate.AddYears(1), term.EndDate);
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace QuaviNia.XTime.SportAnalyse.Order
         /// <summary>
         /// 金额
         /// </summary>
-        public float Amount { get; internal set; }
+        public decimal Amount { get; internal set; }
 
         /// <summary>
         /// 状态
@@ -64,7 +64,7 @@ namespace QuaviNia.XTime.SportAnalyse.Order
         /// Tenant, site and channel are stored exactly as passed; this constructor does not check
         /// that they match the order's. TradeNo is limited to 32 characters by MaxLength.
         /// </summary>
-        public OrderPayments(Guid id, [CanBeNull] Guid? tenantId, Guid orderId, Guid siteId, Guid channelId, string tradeNo, float amount, PaymentStatus status, DateTime createDate)
+        public OrderPayments(Guid id, [CanBeNull] Guid? tenantId, Guid orderId, Guid siteId, Guid channelId, string tradeNo, decimal amount, PaymentStatus status, DateTime createDate)
             : base(id)
         {
             TenantId = tenantId;
@@ -72,8 +72,6 @@ namespace QuaviNia.XTime.SportAnalyse.Order
             SiteId = siteId;
             ChannelId = channelId;
             TradeNo = tradeNo;
-            // Amount is a float, so it is a binary floating-point value and some decimal amounts
-            // are stored only approximately.
             Amount = amount;
             Status = status;
             CreateDate = createDate;

@@ -165,13 +165,13 @@ public class OrdersManager:DomainService
 
                var alreadyBuy = new List<Orders>();
                // A LimitBuyCount of 0 or less means unlimited. The total counts every order for
-               // this card from every user and status, and the check uses the stock before this
-               // order, so with a limit of 10 and 9 sold, a purchase of 5 still passes.
+               // this card from every user and status, and this order's count is added to it, so
+               // with a limit of 10 and 9 sold, a purchase of 1 passes and one of 2 is rejected.
                if(vipCard.LimitBuyCount>0)
                {
                    alreadyBuy = await _ordersRepository.GetListAsync(x => x.GoodsId == goodsId).ConfigureAwait(false);
                    var alreadyBuyCount = alreadyBuy.Sum(x => x.Count);
-                   if (alreadyBuyCount >= vipCard.LimitBuyCount)
+                   if (alreadyBuyCount + count > vipCard.LimitBuyCount)
                    {
                        throw new OrderBuyLimitErrorException("VipCard");
                    }

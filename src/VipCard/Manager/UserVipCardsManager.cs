@@ -102,12 +102,13 @@ namespace QuaviNia.XTime.SportAnalyse.VipCard.Manager
             // when called from CreateAsync).
             if (config == null) return;
 
+            VipCardConfigPromotion? promotion = null;
             // 1. 判断是否有促销代码
             if (!string.IsNullOrEmpty(order.PromotionCode))
             {
                 // Codes match without regard to case. The first matching promotion wins, and a
                 // promotion with a null Code throws here.
-                var promotion = config.Promotions?.FirstOrDefault(x => x.Code.ToLower() == order.PromotionCode.ToLower());
+                promotion = config.Promotions?.FirstOrDefault(x => x.Code.ToLower() == order.PromotionCode.ToLower());
                 if (promotion != null)
                 {
                     // 命中促销活动，使用促销有效期
@@ -129,7 +130,8 @@ namespace QuaviNia.XTime.SportAnalyse.VipCard.Manager
                     }
                 }
             }
-            else
+            // A code that matches no promotion falls back to the default term as well.
+            if (promotion == null)
             {
                 // 2. 没有促销代码，判断是否有默认有效期配置
                 if (config.ValidityPeriod != null)
