@@ -38,8 +38,8 @@ namespace QuaviNia.XTime.SportAnalyse
         {
             // Turns off the tenant filter so the lookup below sees a module row from any tenant;
             // without this a row saved under another tenant would be missed and a duplicate
-            // created.
-            _dataFilter.Disable<Volo.Abp.MultiTenancy.IMultiTenant>();
+            // created. It is on again when this method ends.
+            using var disabledFilter = _dataFilter.Disable<Volo.Abp.MultiTenancy.IMultiTenant>();
             // The code string here must match the one passed to CreateAsync below, or every seed
             // run adds another module.
             var module = await _modulesRepository.GetListAsync(x => x.Code == "XTime.SportAnalyse", false).ConfigureAwait(false);

@@ -70,7 +70,7 @@ namespace QuaviNia.XTime.SportAnalyse
             Assert.Equal((parent.Id, 2, 500, 5, 6), (child.ParentId, child.Layer, child.Synopsis.Length, child.Level, child.Sort));
 
             await manager.SetParentId(child, Guid.NewGuid());
-            Assert.Equal((null, 2), (child.ParentId, child.Layer));
+            Assert.Equal((null, 1), (child.ParentId, child.Layer));
             await Assert.ThrowsAsync<CodeAlreadyExistsErrorException>(() => manager.ChangeCodeAsync(child, parent.Code));
             await Assert.ThrowsAsync<DataNotExistsErrorException>(() => manager.SetRegionIdAsync(child, Guid.NewGuid()));
         }

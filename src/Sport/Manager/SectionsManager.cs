@@ -167,11 +167,11 @@ namespace QuaviNia.XTime.SportAnalyse.Sport.Manager
 
             var parent = await _sectionsRepository.FirstOrDefaultAsync(x => x.Id == parentId).ConfigureAwait(false);
 
-            // An unknown parent id does not throw: ParentId is cleared but Layer keeps whatever
-            // value it had before.
+            // An unknown parent id does not throw: ParentId is cleared and the section is top level.
             if (parent == null)
             {
                 section.ParentId = null;
+                section.Layer = 1;
             }
             else
             {

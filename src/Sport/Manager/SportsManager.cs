@@ -101,9 +101,8 @@ namespace QuaviNia.XTime.SportAnalyse.Sport.Manager
         public async Task SetCodeAsync(Sports sport, string code)
         {
             Check.NotNull(sport, nameof(sport));
+            Check.NotNullOrWhiteSpace(code, nameof(code));
 
-            // Unlike the other managers, this path has no null or blank check on code before the
-            // case-insensitive lookup.
             var existing = await _sportsRepository.FirstOrDefaultAsync(x => x.Code.ToLower() == code.ToLower()).ConfigureAwait(false);
 
             if (existing != null && existing.Id != sport.Id)
